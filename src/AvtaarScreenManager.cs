@@ -212,6 +212,7 @@ public class AvtaarScreenManager : MonoBehaviour {
 			updateUserNameStatus("Please Wait !!!!");
 			userCheckFinishB = true;
 			Debug.Log("Save User Locally n Globally ");
+			saveUserLocally();
 			
 		}
 	}

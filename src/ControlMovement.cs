@@ -15,7 +15,7 @@ public class ControlMovement : MonoBehaviour {
 	public int getTapType(){
 		if (tapType == Tap.LEFT) {
 			return 0;
-		} else if (tapType == Tap.NONE) {
+		} else if (tapType == Tap.NULL) {
 			return 1;
 		} else if (tapType == Tap.RIGHT) {
 			return 2;

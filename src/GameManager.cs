@@ -23,6 +23,17 @@ public class GameManager : MonoBehaviour {
 	}
 
 	void Update () {
+		// About a second after the blast shows, the scores are saved and the game-over screen opens,
+		// once for each crash.
+		if (blastStartB && tempTimer == 0) {
+			timer += Time.deltaTime;
+			if (timer >= 1) {
+				tempTimer = 1;
+				saveBestScore ();
+				saveTotalScore ();
+				UIManager.instance.startGameOver ();
+			}
+		}
 	}
 
 	public bool isGameStart(){

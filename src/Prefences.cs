@@ -7,7 +7,7 @@ public class Prefences : MonoBehaviour {
 	
 	void Awake() {
 		p = this;
-		setSound (true);
+		setSound (IsSoundActive ());
 	}
 	public void setSound(bool val) {
 		PlayerPrefs.SetInt ("isSoundActive", (val ? 1 : 0));

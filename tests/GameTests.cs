@@ -351,6 +351,8 @@ public class GameTests : IDisposable
 		run("hold left 0.2", "click UIManager.pauseTheGame", "click UIManager.resumeTheGame");
 		Assert.Equal(clips, count(" plays "));
 		Assert.False(MusicPlayer.mp.aS[0].isPlaying);
+		toMenu();
+		Assert.False(Prefences.p.IsSoundActive());
 	}
 
 	[Fact]

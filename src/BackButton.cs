@@ -4,7 +4,7 @@ using UnityEngine;
 /// </summary>
 public class BackButton : MonoBehaviour {
 
-	public static BackButton rbh;
+	public static BackButton instance;
 	private int _currentScreen, _previousScreen;
 
 
@@ -35,14 +35,14 @@ public class BackButton : MonoBehaviour {
 	{
 		// A later copy, such as one from a reloaded scene, destroys itself so the first instance
 		// and its screen state survive.
-		if(rbh !=null && this !=rbh )
+		if(instance !=null && this !=instance )
 		{
 			DestroyImmediate (this.gameObject);
 		}
 		else
 		{
 		DontDestroyOnLoad (this.gameObject);
-		rbh = this;
+		instance = this;
 		}
 	}
 	void Start ()

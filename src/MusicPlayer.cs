@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MusicPlayer : MonoBehaviour {
 
-	public static MusicPlayer mp;
+	public static MusicPlayer instance;
 	public AudioSource[] aS;
 	public int size;
 	public int activeIndex;
@@ -10,9 +10,9 @@ public class MusicPlayer : MonoBehaviour {
 
 	void Awake()
 	{
-		  // Persists across scene loads; mp points to the most recently awakened player.
+		  // Persists across scene loads; instance points to the most recently awakened player.
 		  DontDestroyOnLoad(gameObject);
-		  mp = this;
+		  instance = this;
 
 		  // Any size below 3 becomes 2; three or more is kept.
 		  if(size < 3)
@@ -40,7 +40,7 @@ public class MusicPlayer : MonoBehaviour {
 	public void Play(AudioClip ac)
 	{
 
-		if(Prefences.p.IsSoundActive())
+		if(Prefences.instance.IsSoundActive())
 		{
 			
 			for(int i=0 ; i<size;i++)
@@ -63,7 +63,7 @@ public class MusicPlayer : MonoBehaviour {
 	/// </summary>
 	public void PlayOnlyOneInstance(AudioClip ac)
 	{
-		if(Prefences.p.IsSoundActive())
+		if(Prefences.instance.IsSoundActive())
 		{
 			for(int i=0 ; i<size;i++)
 			{

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class Prefences : MonoBehaviour {
-	public static Prefences p;
+	public static Prefences instance;
 	private bool _isSoundActive;
 	private bool _isSwipeActive;
 	
 	void Awake() {
-		p = this;
+		instance = this;
 		setSound (IsSoundActive ());
 	}
 	public void setSound(bool val) {

@@ -23,7 +23,7 @@ public class SfxPlayer : MonoBehaviour {
 	/// </summary>
 	public void playSound(AudioClip ac)
 	{
-		if(Prefences.p.IsSoundActive())
+		if(Prefences.instance.IsSoundActive())
 		{
 			aS.PlayOneShot(ac);
 		}

@@ -10,7 +10,7 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	public void playGameBGSound() {
-		MusicPlayer.mp.Play(MusicPlayer.mp.GameBG);
+		MusicPlayer.instance.Play(MusicPlayer.instance.GameBG);
 	}
 
 	public void playTrainSeparationSound() {
@@ -41,6 +41,6 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	public void stopGameBGSound() {
-		MusicPlayer.mp.StopMusic();
+		MusicPlayer.instance.StopMusic();
 	}
 }

@@ -59,7 +59,7 @@ public class UIManager : MonoBehaviour {
     }
 
 	public void startWelcomeScreen() {
-		BackButton.rbh.CurrentScreen = 1;
+		BackButton.instance.CurrentScreen = 1;
 		Debug.Log ("Start welcome true : ");
 		deActivateLoading ();
 		avtaarScreenObj.SetActive (true);
@@ -73,7 +73,7 @@ public class UIManager : MonoBehaviour {
 		TutorialManager.instance.checkTutorialToActivate ();
 		Debug.Log ("Start game play : ");
 		NeocortexData.Neocortex.onPlayingG (NeocortexData.Neocortex.AdPlacement.Play_In_Game);
-		BackButton.rbh.CurrentScreen = 2;
+		BackButton.instance.CurrentScreen = 2;
 		SoundManager.instance.playGameBGSound ();
 		PlayerTypeManager.instance.deactivateAllExceptOne ();
 		startMenuScreenObj.SetActive (false);
@@ -85,7 +85,7 @@ public class UIManager : MonoBehaviour {
 	}
 	
 	public void startGameOver() {
-		BackButton.rbh.CurrentScreen = 4;
+		BackButton.instance.CurrentScreen = 4;
 		Debug.Log ("Start game over : ");
 		counter++;
 		if (counter % 3 == 0) {
@@ -104,7 +104,7 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void pauseTheGame() {
-		BackButton.rbh.CurrentScreen = 3;
+		BackButton.instance.CurrentScreen = 3;
 		Debug.Log ("Start game pause : ");
 		NeocortexData.Neocortex.onPauseMenuG (NeocortexData.Neocortex.AdPlacement.Travel_Inter);		
 		SoundManager.instance.stopGameBGSound ();
@@ -116,7 +116,7 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void resumeTheGame() {
-		BackButton.rbh.CurrentScreen = 2;
+		BackButton.instance.CurrentScreen = 2;
 		Debug.Log ("Start game resume : ");
 		NeocortexData.Neocortex.onPlayingG (NeocortexData.Neocortex.AdPlacement.Play_In_Game);		
 		SoundManager.instance.playGameBGSound ();
@@ -131,7 +131,7 @@ public class UIManager : MonoBehaviour {
 	}
 	
 	public void restartTheGame() {
-		BackButton.rbh.CurrentScreen = 2;
+		BackButton.instance.CurrentScreen = 2;
 		Time.timeScale = 1.0f;
 		gameOverScreenObj.SetActive (false);
 		inGameScreenObj.SetActive (true);
@@ -148,7 +148,7 @@ public class UIManager : MonoBehaviour {
 		Debug.Log ("go to main menu ");
 		NeocortexData.Neocortex.onMainMenuG (NeocortexData.Neocortex.AdPlacement.Travel_Main_Menu);		
 		StartManager.instance.deactivateAllExceptOne ();
-		BackButton.rbh.CurrentScreen = 0;
+		BackButton.instance.CurrentScreen = 0;
 		Time.timeScale = 1.0f;
 		gameOverScreenObj.SetActive (false);
 		avtaarScreenObj.SetActive (false);

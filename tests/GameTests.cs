@@ -32,7 +32,7 @@ public class GameTests : IDisposable
 	static void toMenu() { Engine.start(0); run("wait 8"); }
 	static void play() { toMenu(); run("click StartManager.disableAnchors", "wait 2"); }
 	static int score() { return GameManager.instance.getGameScore(); }
-	static int screen() { return BackButton.rbh.CurrentScreen; }
+	static int screen() { return BackButton.instance.CurrentScreen; }
 	int count(string text) { return output.ToString().Split('\n').Count(l => l.Contains(text)); }
 
 	static void until(Func<bool> done, float seconds)
@@ -75,7 +75,7 @@ public class GameTests : IDisposable
 		run("wait 2");
 		Assert.True(GameManager.instance.gameStartB);
 		Assert.Equal(ScreenStates1.GamePlay, screen());
-		Assert.True(MusicPlayer.mp.aS[0].isPlaying);
+		Assert.True(MusicPlayer.instance.aS[0].isPlaying);
 		Assert.Equal(1, count("plays GameBG"));
 	}
 
@@ -225,11 +225,11 @@ public class GameTests : IDisposable
 		float y = BgParallax.instance.transform.GetChild(0).position.y;
 		run("wait 1");
 		Assert.Equal(y, BgParallax.instance.transform.GetChild(0).position.y);
-		Assert.False(MusicPlayer.mp.aS[0].isPlaying);
+		Assert.False(MusicPlayer.instance.aS[0].isPlaying);
 		Assert.False(GameManager.instance.gameStartB);
 		run("click UIManager.resumeTheGame", "wait 0.1");
 		Assert.NotEqual(y, BgParallax.instance.transform.GetChild(0).position.y);
-		Assert.True(MusicPlayer.mp.aS[0].isPlaying);
+		Assert.True(MusicPlayer.instance.aS[0].isPlaying);
 		Assert.True(GameManager.instance.gameStartB);
 	}
 
@@ -350,9 +350,9 @@ public class GameTests : IDisposable
 		int clips = count(" plays ");
 		run("hold left 0.2", "click UIManager.pauseTheGame", "click UIManager.resumeTheGame");
 		Assert.Equal(clips, count(" plays "));
-		Assert.False(MusicPlayer.mp.aS[0].isPlaying);
+		Assert.False(MusicPlayer.instance.aS[0].isPlaying);
 		toMenu();
-		Assert.False(Prefences.p.IsSoundActive());
+		Assert.False(Prefences.instance.IsSoundActive());
 	}
 
 	[Fact]

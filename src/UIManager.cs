@@ -59,7 +59,7 @@ public class UIManager : MonoBehaviour {
     }
 
 	public void startWelcomeScreen() {
-		BackButton.instance.CurrentScreen = 1;
+		BackButton.instance.CurrentScreen = ScreenStates1.AvtaarScreen;
 		Debug.Log ("Start welcome true : ");
 		deActivateLoading ();
 		avtaarScreenObj.SetActive (true);
@@ -73,7 +73,7 @@ public class UIManager : MonoBehaviour {
 		TutorialManager.instance.checkTutorialToActivate ();
 		Debug.Log ("Start game play : ");
 		NeocortexData.Neocortex.onPlayingG (NeocortexData.Neocortex.AdPlacement.Play_In_Game);
-		BackButton.instance.CurrentScreen = 2;
+		BackButton.instance.CurrentScreen = ScreenStates1.GamePlay;
 		SoundManager.instance.playGameBGSound ();
 		PlayerTypeManager.instance.deactivateAllExceptOne ();
 		startMenuScreenObj.SetActive (false);
@@ -85,7 +85,7 @@ public class UIManager : MonoBehaviour {
 	}
 	
 	public void startGameOver() {
-		BackButton.instance.CurrentScreen = 4;
+		BackButton.instance.CurrentScreen = ScreenStates1.GameOver;
 		Debug.Log ("Start game over : ");
 		counter++;
 		if (counter % 3 == 0) {
@@ -104,7 +104,7 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void pauseTheGame() {
-		BackButton.instance.CurrentScreen = 3;
+		BackButton.instance.CurrentScreen = ScreenStates1.GamePause;
 		Debug.Log ("Start game pause : ");
 		NeocortexData.Neocortex.onPauseMenuG (NeocortexData.Neocortex.AdPlacement.Travel_Inter);		
 		SoundManager.instance.stopGameBGSound ();
@@ -116,7 +116,7 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void resumeTheGame() {
-		BackButton.instance.CurrentScreen = 2;
+		BackButton.instance.CurrentScreen = ScreenStates1.GamePlay;
 		Debug.Log ("Start game resume : ");
 		NeocortexData.Neocortex.onPlayingG (NeocortexData.Neocortex.AdPlacement.Play_In_Game);		
 		SoundManager.instance.playGameBGSound ();
@@ -131,7 +131,7 @@ public class UIManager : MonoBehaviour {
 	}
 	
 	public void restartTheGame() {
-		BackButton.instance.CurrentScreen = 2;
+		BackButton.instance.CurrentScreen = ScreenStates1.GamePlay;
 		Time.timeScale = 1.0f;
 		gameOverScreenObj.SetActive (false);
 		inGameScreenObj.SetActive (true);
@@ -148,7 +148,7 @@ public class UIManager : MonoBehaviour {
 		Debug.Log ("go to main menu ");
 		NeocortexData.Neocortex.onMainMenuG (NeocortexData.Neocortex.AdPlacement.Travel_Main_Menu);		
 		StartManager.instance.deactivateAllExceptOne ();
-		BackButton.instance.CurrentScreen = 0;
+		BackButton.instance.CurrentScreen = ScreenStates1.Menu;
 		Time.timeScale = 1.0f;
 		gameOverScreenObj.SetActive (false);
 		avtaarScreenObj.SetActive (false);

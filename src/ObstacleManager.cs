@@ -47,12 +47,12 @@ public class ObstacleManager : MonoBehaviour {
 	
 	void Start () {
 		// The obstacle count is fixed at Start; children added later are never pooled.
-		size = transform.gameObject.transform.childCount;
+		size = transform.childCount;
 		obstacle = new GameObject[size];
 		isActive = new bool[size];
 
 		for (int count = 0; count < size; count++) {
-			obstacle [count] = transform.gameObject.transform.GetChild (count).gameObject;
+			obstacle [count] = transform.GetChild (count).gameObject;
 			deactivate (count);
 		}
 		// -1 means "nothing queued"; activate() only spawns when randomNo is a real index.
@@ -122,7 +122,7 @@ public class ObstacleManager : MonoBehaviour {
 	private void checkPositionToDeactivate(){
 		for (int count = 0; count < size; count++) {
 			if (isActive [count]) {
-				if (obstacle [count].gameObject.name.Equals ("Clouds1") || obstacle [count].gameObject.name.Equals ("Clouds2")) {
+				if (obstacle [count].name.Equals ("Clouds1") || obstacle [count].name.Equals ("Clouds2")) {
 					if (obstacle [count].transform.position.y <= deactivatePositionForClouds.y) {
 						// Each obstacle that scrolls past the bottom line scores once, because
 						// deactivate clears isActive right away.
@@ -210,7 +210,7 @@ public class ObstacleManager : MonoBehaviour {
 			isActive [randomNo] = true;
 			obstacle [randomNo].SetActive (true);
 			// The collider is re-enabled here because a collision turns it off.
-			obstacle [randomNo].gameObject.GetComponent<Obstacles> ().setCollider();
+			obstacle [randomNo].GetComponent<Obstacles> ().setCollider();
 			activateForClouds ();
 			activateForTrains ();
 			BgParallax.instance.setSpeed();
@@ -227,17 +227,17 @@ public class ObstacleManager : MonoBehaviour {
 	/// Reads randomNo, so it is only valid when called from activate() with a real index.
 	/// </summary>
 	public void activateForClouds(){
-		if (obstacle [randomNo].gameObject.name.Equals ("Clouds1") || obstacle [randomNo].gameObject.name.Equals ("Clouds2")) {
-			obstacle [randomNo].gameObject.GetComponent<Obstacles> ().setSpeedForClouds();
-		} else if (obstacle [randomNo].gameObject.name.Equals ("Obstacle1") || obstacle [randomNo].gameObject.name.Equals ("Obstacle2") || obstacle [randomNo].gameObject.name.Equals ("Obstacle3")) {
-			obstacle[randomNo].gameObject.GetComponent<Obstacles> ().setSpeedForAvtaars ();
+		if (obstacle [randomNo].name.Equals ("Clouds1") || obstacle [randomNo].name.Equals ("Clouds2")) {
+			obstacle [randomNo].GetComponent<Obstacles> ().setSpeedForClouds();
+		} else if (obstacle [randomNo].name.Equals ("Obstacle1") || obstacle [randomNo].name.Equals ("Obstacle2") || obstacle [randomNo].name.Equals ("Obstacle3")) {
+			obstacle[randomNo].GetComponent<Obstacles> ().setSpeedForAvtaars ();
 		} else {
-			obstacle [randomNo].gameObject.GetComponent<Obstacles> ().setSpeed();
+			obstacle [randomNo].GetComponent<Obstacles> ().setSpeed();
 		}
 	}
 	
 	public void activateForTrains(){
-		if (obstacle [randomNo].gameObject.name.Equals ("Obstacle1") || obstacle [randomNo].gameObject.name.Equals ("Obstacle2") || obstacle [randomNo].gameObject.name.Equals ("Obstacle3")) {
+		if (obstacle [randomNo].name.Equals ("Obstacle1") || obstacle [randomNo].name.Equals ("Obstacle2") || obstacle [randomNo].name.Equals ("Obstacle3")) {
 			int randomX = Random.Range (0, 3);
 			if (randomX == 0)
 				obstacle [randomNo].transform.position = spawnPositionLeft;

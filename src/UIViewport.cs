@@ -12,7 +12,7 @@ public class UIViewport : MonoBehaviour
     private Camera mCam;
     private void Start()
     {
-        mCam = base.GetComponent<Camera>();
+        mCam = GetComponent<Camera>();
         if (sourceCamera == null)
         {
             sourceCamera = Camera.main;
@@ -22,23 +22,23 @@ public class UIViewport : MonoBehaviour
     {
         if (topLeft != null && bottomRight != null)
         {
-            Vector3 vector = sourceCamera.WorldToScreenPoint(topLeft.position);
-            Vector3 vector2 = sourceCamera.WorldToScreenPoint(bottomRight.position);
+            Vector3 topLeftPoint = sourceCamera.WorldToScreenPoint(topLeft.position);
+            Vector3 bottomRightPoint = sourceCamera.WorldToScreenPoint(bottomRight.position);
             // Viewport rect is normalized, with y counted up from the bottom, so it starts at the
             // bottom-right corner's screen y. Example: corners at x 100 and 300 on a
             // 400-pixel-wide screen give x 0.25, width 0.5.
-            Rect rect = new Rect(vector.x / Screen.width, vector2.y / Screen.height, (vector2.x - vector.x) / Screen.width, (vector.y - vector2.y) / Screen.height);
+            Rect rect = new Rect(topLeftPoint.x / Screen.width, bottomRightPoint.y / Screen.height, (bottomRightPoint.x - topLeftPoint.x) / Screen.width, (topLeftPoint.y - bottomRightPoint.y) / Screen.height);
             // Orthographic size scales with viewport height, so fullSize is the size at full
             // screen height.
-            float num = fullSize * rect.height;
+            float size = fullSize * rect.height;
             // Assigned only on change, because this runs every frame.
             if (rect != mCam.rect)
             {
                 mCam.rect = rect;
             }
-            if (mCam.orthographicSize != num)
+            if (mCam.orthographicSize != size)
             {
-                mCam.orthographicSize = num;
+                mCam.orthographicSize = size;
             }
         }
     }
